@@ -285,7 +285,7 @@ public sealed class LicenseChecker {
         else {
             int pos = 0 ;
             while (padded.Length != 12) {
-                padded += (s [pos] + 12) ;
+                padded += (char)(s [pos] + 12) ;
                 pos++ ;
                 if (pos == s.Length) {
                     pos = 0 ;
