@@ -8,7 +8,9 @@ static class Program {
         if (args.Length > 0) {
             LicenseChecker.StoreActivation (code, args [0]) ;
         }
-        if (!LicenseChecker.IsActivated () && LicenseChecker.GetTrialDaysLeft () == 0) {
+        bool activated = LicenseChecker.IsActivated () ;
+        int daysLeft = LicenseChecker.GetTrialDaysLeft () ;
+        if (!activated && daysLeft == 0) {
             Console.WriteLine ("The trial has ended. Send this machine code for a key: " + code) ;
             return 1 ;
         }
@@ -18,8 +20,8 @@ static class Program {
         grid.Columns.Add ("value", "Value") ;
         grid.Rows.Add ("Machine code", code) ;
         grid.Rows.Add ("Stored code", LicenseChecker.GetStoredCode ()) ;
-        grid.Rows.Add ("Activated", LicenseChecker.IsActivated ()) ;
-        grid.Rows.Add ("Trial days left", LicenseChecker.GetTrialDaysLeft ()) ;
+        grid.Rows.Add ("Activated", activated) ;
+        grid.Rows.Add ("Trial days left", daysLeft) ;
         Form form = new Form () ;
         form.Controls.Add (grid) ;
         Application.Run (form) ;
